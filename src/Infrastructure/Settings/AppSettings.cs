@@ -1,0 +1,11 @@
+namespace Web.Infrastructure.Settings
+{
+    public class AppSettings
+    {
+        public string GlobalSalt { get; set; }
+        public string Secret { get; set; }
+        public string FileStoragePath { get; set; }
+        public string NameOfAnonymousUser { get; set; }
+        public string AdminPanelUrl { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Microsoft.AspNetCore.Http;
+
+namespace Web.Models.API.Agreements
+{
+    public class AgreementVM
+    {
+        public int Id { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public AgreementType Type { get; set; }
+        public long CreateTime { get; set; }
+        public long StartDate { get; set; }
+        public long EndDate { get; set; }
+    }
+}

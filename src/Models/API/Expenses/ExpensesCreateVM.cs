@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using Common.Enums;
+
+namespace Web.Models.API.Expenses
+{
+    public class ExpensesCreateVM
+    {
+        public ExpensesType Type { get; set; }
+        public ExpensesStatus Status { get; set; }
+        public decimal Value { get; set; }
+        public string AccountNumber { get; set; }
+        public string Comment { get; set; }
+
+        [Required]
+        public int FlatId { get; set; }
+        public long StartDate { get; set; }
+    }
+}
