@@ -42,9 +42,15 @@ public class InspectionController : ControllerBase
     [ProducesResponseType(typeof(ErrorModel), 400)]
     [ProducesResponseType(401)]
     [ProducesResponseType(typeof(string), 500)]
-    public async Task<IActionResult> Create()
+    public async Task<IActionResult> Create(InspectionCreateVM item)
     {
-        return BadRequest();
+        if (!ModelState.IsValid)
+        {
+            return BadRequest(_errorHelper.WrongData);
+        }
+        var newInspectionDTO = _mapper.Map<InspectionCreateDTO>(item);
+        await _inspectionService.Create(newInspectionDTO);
+        return Ok();
     }
     
     [HttpDelete]

@@ -7,5 +7,9 @@ namespace Web.Infrastructure.Settings
         public string FileStoragePath { get; set; }
         public string NameOfAnonymousUser { get; set; }
         public string AdminPanelUrl { get; set; }
+        public string SmtpHost { get; set; }
+        public int SmtpPort { get; set; }
+        public string SmtpSender { get; set; }
+        public string RentReminderCron { get; set; }
     }
 }

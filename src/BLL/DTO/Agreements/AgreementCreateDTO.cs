@@ -1,0 +1,11 @@
+namespace BLL.DTO.Agreements;
+
+public class AgreementCreateDTO
+{
+    public string Title { get; set; }
+    public string Description { get; set; }
+    public AgreementType Type { get; set; }
+    public long StartDate { get; set; }
+    public long EndDate { get; set; }
+    public int FlatId { get; set; }
+}

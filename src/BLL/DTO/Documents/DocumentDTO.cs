@@ -1,0 +1,9 @@
+namespace BLL.DTO.Documents;
+
+public class DocumentDTO
+{
+    public int Id { get; set; }
+    public string Title { get; set; }
+    public string Description { get; set; }
+    public long CreateTime { get; set; }
+}

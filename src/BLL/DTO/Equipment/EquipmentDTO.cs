@@ -1,0 +1,10 @@
+namespace BLL.DTO.Equipment;
+
+public class EquipmentDTO
+{
+    public int Id { get; set; }
+    public string Title { get; set; }
+    public string Description { get; set; }
+    public string Comment { get; set; }
+    public long CreateTime { get; set; }
+}

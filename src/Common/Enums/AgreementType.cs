@@ -1,0 +1,8 @@
+namespace Common.Enums;
+
+public enum AgreementType
+{
+    Rent,
+    Service,
+    Other
+}

@@ -1,0 +1,7 @@
+namespace Common.Interfaces;
+
+public interface IUser
+{
+    int Id { get; }
+    Role Role { get; }
+}

@@ -1,0 +1,13 @@
+namespace DAL;
+
+public class Agreement
+{
+    public int Id { get; set; }
+    public int FlatId { get; set; }
+    public string Title { get; set; }
+    public string Description { get; set; }
+    public AgreementType Type { get; set; }
+    public long CreateTime { get; set; }
+    public long StartDate { get; set; }
+    public long EndDate { get; set; }
+}

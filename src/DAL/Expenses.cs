@@ -1,0 +1,15 @@
+namespace DAL;
+
+public class Expenses
+{
+    public int Id { get; set; }
+    public int FlatId { get; set; }
+    public ExpensesType Type { get; set; }
+    public ExpensesStatus Status { get; set; }
+    public long UpdateTime { get; set; }
+    public long CreateTime { get; set; }
+    public long StartDate { get; set; }
+    public decimal Value { get; set; }
+    public string AccountNumber { get; set; }
+    public string Comment { get; set; }
+}

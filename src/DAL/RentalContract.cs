@@ -1,0 +1,11 @@
+namespace DAL;
+
+public class RentalContract
+{
+    public int Id { get; set; }
+    public int FlatId { get; set; }
+    public int TenantId { get; set; }
+    public decimal Rent { get; set; }
+    public long StartDate { get; set; }
+    public long EndDate { get; set; }
+}

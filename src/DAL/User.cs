@@ -1,0 +1,19 @@
+using Common.Interfaces;
+
+namespace DAL;
+
+public class User : IUser
+{
+    public int Id { get; set; }
+    public string FirstName { get; set; }
+    public string LastName { get; set; }
+    public string Position { get; set; }
+    public string Email { get; set; }
+    public string PhoneNumber { get; set; }
+    public UserStatus Status { get; set; }
+    public Role Role { get; set; }
+    public string Password { get; set; }
+    public string Comment { get; set; }
+    public string RefreshToken { get; set; }
+    public long RefreshTokenExpiryTime { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Web.Interfaces;
+
+public interface IEmailService
+{
+    Task SendEmailAsync(string email, string subject, string message);
+}

@@ -1,0 +1,9 @@
+namespace Web.Models.API.Invoices;
+
+public class InvoiceUpdateVM
+{
+    public int Id { get; set; }
+    public string Title { get; set; }
+    public decimal Value { get; set; }
+    public string Comment { get; set; }
+}

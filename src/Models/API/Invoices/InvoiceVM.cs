@@ -1,0 +1,10 @@
+namespace Web.Models.API.Invoices;
+
+public class InvoiceVM
+{
+    public int Id { get; set; }
+    public string Title { get; set; }
+    public decimal Value { get; set; }
+    public string Comment { get; set; }
+    public long CreateTime { get; set; }
+}
