@@ -66,7 +66,6 @@ public class MappingProfile : Profile
         CreateMap<FlatContractDTO, FlatContractVM>();
         CreateMap<RentalContractDTO, RentalContractVM>();
         CreateMap<FlatCreateDTO, Flat>();
-        CreateMap<FlatUpdateDTO, Flat>();
         CreateMap<Flat, FlatDTO>();
         CreateMap<RentalContract, RentalContractDTO>();
 

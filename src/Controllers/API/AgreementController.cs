@@ -62,7 +62,7 @@ namespace Web.Controllers.API
         [ProducesResponseType(typeof(ErrorModel), 400)]
         [ProducesResponseType(401)]
         [ProducesResponseType(typeof(string), 500)]
-        public async Task<IActionResult> Create([FromForm] AgreementCreateVM item)
+        public async Task<IActionResult> Create(AgreementCreateVM item)
         {
             if (!ModelState.IsValid)
             {
