@@ -1,9 +1,12 @@
+using System.Text;
 using BLL.Interfaces;
 using BLL.Services;
 using DAL;
 using Hangfire;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.IdentityModel.Tokens;
 using Web.Infrastructure;
 using Web.Infrastructure.Settings;
 using Web.Interfaces;
@@ -18,6 +21,14 @@ builder.Services.Configure<AppSettings>(builder.Configuration.GetSection("AppSet
 builder.Services.AddDbContext<AppDbContext>((services, options) =>
     options.UseSqlite(services.GetRequiredService<IConfiguration>().GetConnectionString("Default")));
 builder.Services.AddAutoMapper(typeof(MappingProfile));
+// [Authorize] accepts the access tokens that TokenService signs with AppSettings:Secret.
+builder.Services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme).AddJwtBearer(options =>
+    options.TokenValidationParameters = new TokenValidationParameters
+    {
+        ValidateIssuer = false,
+        ValidateAudience = false,
+        IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(builder.Configuration["AppSettings:Secret"]))
+    });
 
 builder.Services.AddScoped<IAgreementService, AgreementService>();
 builder.Services.AddScoped<IDocumentService, DocumentService>();
@@ -45,5 +56,7 @@ using (var scope = app.Services.CreateScope())
 
 // Serves the reports that ExpensesController writes under wwwroot.
 app.UseStaticFiles();
+app.UseAuthentication();
+app.UseAuthorization();
 app.MapControllers();
 app.Run();

@@ -10,4 +10,5 @@ public class Agreement
     public long CreateTime { get; set; }
     public long StartDate { get; set; }
     public long EndDate { get; set; }
+    public List<string> FilePaths { get; set; }
 }

@@ -1,8 +1,10 @@
+using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using DAL;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Web.Interfaces;
 using Web.Models.API.Flats;
 
 // Hangfire keeps its storage in a static: the test classes run one after another.
@@ -24,6 +26,15 @@ public class ApiFactory : WebApplicationFactory<Program>
         builder.UseSetting("ConnectionStrings:Default", "Data Source=" + Path.Combine(Folder, "test.db"));
         builder.UseSetting("AppSettings:FileStoragePath", Path.Combine(Folder, "storage"));
         builder.UseSetting("AppSettings:SmtpPort", Smtp.Port.ToString());
+    }
+
+    // Flats and invoices answer only a signed-in user: the client carries an access token of the program's own.
+    protected override void ConfigureClient(HttpClient client)
+    {
+        base.ConfigureClient(client);
+        using var scope = Services.CreateScope();
+        var token = scope.ServiceProvider.GetRequiredService<ITokenService>().GeneratePairTokens(1, Role.Landlord).AccessToken;
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
     }
 
     protected override void Dispose(bool disposing)

@@ -46,6 +46,7 @@ public class ExpensesTests : IClassFixture<ApiFactory>
         await _api.Post("/api/Expenses/Create", new { value = 200m, comment = "second", flatId });
 
         var url = await _api.Get<string>($"/api/Expenses/ExportOrdersToXLSX?flatId={flatId}");
+        Assert.Matches(@"^http://[^/]+/report-[^/]+\.xlsx$", url);
         using var workbook = new XLWorkbook(await _api.Client.GetStreamAsync(url));
         var rows = workbook.Worksheet(1).RangeUsed().Rows().ToList();
         Assert.Equal(3, rows.Count);

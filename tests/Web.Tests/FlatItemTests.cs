@@ -28,10 +28,15 @@ public class FlatItemTests : IClassFixture<ApiFactory>
         var flatId = await _api.CreateFlat("Agreements", 1);
         Assert.Equal(HttpStatusCode.OK, (await _api.Client.PostAsync("/api/Agreement/Create", Form(flatId, "Lease", "lease.pdf", "annex.txt"))).StatusCode);
         await _api.Client.PostAsync("/api/Agreement/Create", Form(flatId, "Service", "service.txt"));
-        Assert.Equal("content of annex.txt", File.ReadAllText(Path.Combine(_api.Folder, "storage", "agreements", "1", "annex.txt")));
+        var otherFlatId = await _api.CreateFlat("Other agreements", 1);
+        await _api.Client.PostAsync("/api/Agreement/Create", Form(otherFlatId, "Other lease", "annex.txt"));
 
         var agreements = await _api.Get<AgreementVM[]>($"/api/Agreement/GetAllByFlatId?flatId={flatId}");
         Assert.Equal(new[] { "Lease", "Service" }, agreements.Select(a => a.Title));
+        Assert.Equal(new[] { "lease.pdf", "annex.txt" }, agreements[0].FilePaths.Select(Path.GetFileName));
+        Assert.Equal("content of annex.txt", File.ReadAllText(agreements[0].FilePaths[1]));
+        var other = (await _api.Get<AgreementVM[]>($"/api/Agreement/GetAllByFlatId?flatId={otherFlatId}")).Single();
+        Assert.NotEqual(agreements[0].FilePaths[1], other.FilePaths.Single());
         await _api.Put("/api/Agreement/Update", new { agreements[0].Id, title = "Lease 2", type = AgreementType.Other });
         var updated = await _api.Get<AgreementVM>($"/api/Agreement/GetById?flatId={agreements[0].Id}");
         Assert.Equal(("Lease 2", AgreementType.Other), (updated.Title, updated.Type));

@@ -19,6 +19,14 @@ public class FlatTests : IClassFixture<ApiFactory>
     }
 
     [Fact]
+    public async Task Flats_and_invoices_refuse_a_caller_without_a_token()
+    {
+        var anonymous = _api.Server.CreateClient();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.GetAsync("/api/Flat/GetAll")).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.DeleteAsync("/api/Invoice/Delete?id=1")).StatusCode);
+    }
+
+    [Fact]
     public async Task Flat_is_created_updated_and_deleted()
     {
         var id = await _api.CreateFlat("Old", 1);

@@ -1,5 +1,6 @@
 using System.IdentityModel.Tokens.Jwt;
 using System.Net;
+using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Security.Claims;
 using System.Text.RegularExpressions;
@@ -32,6 +33,9 @@ public class GuestTests : IClassFixture<ApiFactory>
         var id = await CreateEmployee("login@example.com", "Secret123");
         var tokens = await (await Login("login@example.com", "Secret123")).Content.ReadFromJsonAsync<TokenVM>();
         Assert.Equal(id.ToString(), UserIdOf(tokens.AccessToken));
+        var signedIn = _api.Server.CreateClient();
+        signedIn.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tokens.AccessToken);
+        Assert.Equal(HttpStatusCode.OK, (await signedIn.GetAsync("/api/Flat/GetAll")).StatusCode);
 
         var renewed = await _api.Get<string>($"/api/Guest/UpdateAccessToken?refreshToken={tokens.RefreshToken}");
         Assert.Equal(id.ToString(), UserIdOf(renewed));

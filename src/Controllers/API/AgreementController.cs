@@ -72,9 +72,10 @@ namespace Web.Controllers.API
             {
                 return BadRequest(_errorHelper.WrongData);
             }
-            var filePaths = await _fileUploadService.SaveFilesAsync(item.Files, "/agreements/", 1);
+            var filePaths = await _fileUploadService.SaveFilesAsync(item.Files, "/agreements/", item.FlatId);
 
             var newAgreementDTO = _mapper.Map<AgreementCreateDTO>(item);
+            newAgreementDTO.FilePaths = filePaths;
             await _agreementService.Create(newAgreementDTO);
             return Ok();
         }

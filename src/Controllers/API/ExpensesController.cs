@@ -84,7 +84,7 @@ public class ExpensesController : ControllerBase
   public async Task<IActionResult> ExportToXLSX(int flatId)
   {
     var allExpensesDTOs = (await _expensesService.GetAllByFlatId(flatId)).ToList();
-    var reportName = "report-" + DateTime.UtcNow.ToShortDateString() + ".xlsx";
+    var reportName = "report-" + DateTime.UtcNow.ToString("yyyy-MM-dd") + ".xlsx";
     var url = string.Format("{0}://{1}/{2}", Request.Scheme, Request.Host, reportName);
 
     ExportDocsUtil.ExportOrdersToXLSX(allExpensesDTOs, _env.WebRootPath, reportName);

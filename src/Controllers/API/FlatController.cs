@@ -11,6 +11,7 @@ namespace Web.Controllers.API;
 
 [ApiController]
 [Route("api/[controller]")]
+[Authorize]
 public class FlatController : ControllerBase
 {
     private readonly IFlatService _flatService;

@@ -10,6 +10,7 @@ namespace Web.Controllers.API;
 
 [ApiController]
 [Route("api/[controller]")]
+[Authorize]
 public class InvoiceController : ControllerBase
 {
     private readonly IInvoiceService _invoiceService;

@@ -7,5 +7,6 @@ public class AgreementCreateDTO
     public AgreementType Type { get; set; }
     public long StartDate { get; set; }
     public long EndDate { get; set; }
+    public List<string> FilePaths { get; set; }
     public int FlatId { get; set; }
 }

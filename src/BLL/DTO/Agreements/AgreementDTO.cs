@@ -9,4 +9,5 @@ public class AgreementDTO
     public long CreateTime { get; set; }
     public long StartDate { get; set; }
     public long EndDate { get; set; }
+    public List<string> FilePaths { get; set; }
 }

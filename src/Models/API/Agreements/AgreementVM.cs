@@ -12,5 +12,6 @@ namespace Web.Models.API.Agreements
         public long CreateTime { get; set; }
         public long StartDate { get; set; }
         public long EndDate { get; set; }
+        public List<string> FilePaths { get; set; }
     }
 }
