@@ -6,18 +6,17 @@ namespace Web.Helpers
     {
         internal string GetMessageForResetPassword(string newPassword)
         {
-            string message = "Hello," +
+            return "Hello," +
                     "<br/><br/>" +
                     "Your password has been successfully reset. Your new password is - " + newPassword +
                     "<p>If you believe that an unauthorized person has accessed your account, you should contact support.</p> --<br/>" +
                     "Sincerely,<br/>" +
                     " TALNEVEX!";
-            return message;
         }
         internal string GetMessageForNotifyBefore7days(decimal? value, DateTime deadline, string firstName, string lastName)
         {
             string date = deadline.ToShortDateString();
-            string message = $"Drogi {firstName} {lastName}," +
+            return $"Drogi {firstName} {lastName}," +
                 $"<p>Mamy nadzieję, że ten email zastaje Cię w dobrym zdrowiu. To przyjazne przypomnienie, że zbliża się " +
                 $"termin płatności za apartament. Kwota do zapłaty wynosi {value} PLN, a termin płatności upływa {date}. " +
                 $"Uprzejmie prosimy o dokonanie płatności do tego terminu, aby uniknąć dodatkowych opłat lub przerwy w usługach. " +
@@ -25,7 +24,6 @@ namespace Web.Helpers
                 $"<p>Jeśli masz jakiekolwiek pytania lub potrzebujesz pomocy, prosimy o kontakt pod [Twoje dane kontaktowe].</p>" +
                 $"<p>Dziękujemy za szybką reakcję na tę sprawę.</p>" +
                 $"<p>Z poważaniem,</p> <p>TALNEVEX</p>";
-            return message;
         }
         internal string GetMessageForNotifyBefore3days(string value, DateTime deadline, string firstName, string lastName)
         {
